@@ -10,4 +10,13 @@ namespace elvaren.TwoTime
 		/// </summary>
 		void Execute();
 	}
+
+	/// <summary>
+	/// Simple typed interface
+	/// </summary>
+	public interface CommandHolder
+	{
+		Command getCommand();
+		void    setCommand(Command cmd);
+	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Windows.Forms;
 
 namespace elvaren.TwoTime
 {
@@ -8,63 +9,97 @@ namespace elvaren.TwoTime
 	/// </summary>
 	public class MonthTable : DBTable
 	{
-		/// <summary>
-		/// One row per calendar date, holding the summed durations. Rows must arrive grouped by
-		/// date, since only the last output row is compared.
-		/// </summary>
-		public DataTable newTable;
-
-		public MonthTable(DBase db) : base(db,"MonthTable"){}
+		
+		public MonthTable(DBase db) : base(db , "MonthTable")
+		{
+		}
 
 		public override void CreateTable()
 		{
-			base.CreateTable();
-			//Create columns
-			DataColumn dd = new DataColumn("Day");
-			DataColumn interval = new DataColumn("Interval");
-			dtable.Columns.Add(dd);
-			dtable.Columns.Add(interval);
+			base.CreateTable ();
 
-			//Only enumerate if rows exist!
-			if(origtable.Rows.Count > 1)
+			//Create some columns to actually store the values
+			DataColumn colDay    = new DataColumn("Day");
+			DataColumn colInterval    = new DataColumn("Interval");
+			DataColumn colWeek		= new DataColumn("WeekDay");
+			DataColumn colYear		= new DataColumn("YearDay");
+
+			dtable.Columns.Add(colDay);
+			dtable.Columns.Add(colInterval);
+			dtable.Columns.Add(colWeek);
+			dtable.Columns.Add(colYear);
+
+			DataRow lastRow = origtable.Rows[origtable.Rows.Count-1];
+			DataRow firstRow = origtable.Rows[0];
+			TimeSpan newInterval = new TimeSpan(0);
+
+			for(int j=0; j < origtable.Rows.Count; j++)
 			{
-				//Add rows
-				DateTime date = DateTime.Parse(origtable.Rows[0]["Day"].ToString());
-				// Rows[0] seeds the output and is skipped in the loop below. With fewer than two
-				// stored rows the table stays empty.
-				DateTime nextDate = DateTime.Parse(origtable.Rows[1]["Day"].ToString());
-				TimeSpan interv = TimeSpan.Parse(origtable.Rows[0]["Interval"].ToString());
-				//Add first row since loop needs something to compare
-				DataRow nextRow = dtable.NewRow();
-				nextRow[dd] = date.Date;
-				nextRow[interval] = interv;
-				dtable.Rows.Add(nextRow);
-
-				foreach(DataRow r in origtable.Rows)
+				if(origtable.Rows.Count > 1)
 				{
-					if(!r.Equals(origtable.Rows[0]))
+					DataRow oldDr = origtable.Rows[j];
+
+					if(!oldDr.Equals(lastRow) && !oldDr.Equals(firstRow))
 					{
-						date = DateTime.Parse(r["Day"].ToString());
-						interv = TimeSpan.Parse(r["Interval"].ToString());
-						// A row on the same date as the last output row adds to its total, so 1:00
-						// and 0:30 on one day give 1:30. A row on any other date starts a new day.
-						if(DateTime.Parse(dtable.Rows[dtable.Rows.Count-1]["Day"].ToString()).Date.Equals(date.Date))
+						DataRow dr = origtable.Rows[j+1];
+						if( DateTime.Parse(oldDr["Day"].ToString()).DayOfYear == 
+							DateTime.Parse(dr["Day"].ToString()).DayOfYear)
 						{
-							TimeSpan total = TimeSpan.Parse(dtable.Rows[dtable.Rows.Count-1]["Interval"].ToString());
-							dtable.Rows[dtable.Rows.Count-1]["Interval"]=total.Add(interv);
+							newInterval += TimeSpan.Parse(oldDr["Interval"].ToString());
 						}
 						else
 						{
-							DataRow theNextRow = dtable.NewRow();
-							theNextRow[dd] = date.Date;
-							theNextRow[interval] = interv;
-							dtable.Rows.Add(theNextRow);
+							newInterval += TimeSpan.Parse(oldDr["Interval"].ToString());
+
+							DataRow newRow = dtable.NewRow();
+							newRow[colDay] = DateTime.Parse(oldDr["Day"].ToString()).Date;
+							newRow[colInterval] = newInterval;
+							newRow[colWeek] = DateTime.Parse(oldDr["Day"].ToString()).DayOfWeek;
+							newRow[colYear] = DateTime.Parse(oldDr["Day"].ToString()).DayOfYear;
+
+							dtable.Rows.Add(newRow);
+
+							newInterval = new TimeSpan(0);
+						}
+					}
+					else
+					{
+						if(oldDr.Equals(lastRow))
+						{
+							DataRow dr = origtable.Rows[j-1];
+							if(DateTime.Parse(oldDr["Day"].ToString()).DayOfYear == 
+								DateTime.Parse(dr["Day"].ToString()).DayOfYear)
+							{
+								newInterval += TimeSpan.Parse(oldDr["Interval"].ToString());
+								DataRow newRow = dtable.NewRow();
+								newRow[colDay] = DateTime.Parse(oldDr["Day"].ToString()).Date;
+								newRow[colInterval] = newInterval;
+								newRow[colWeek] = DateTime.Parse(oldDr["Day"].ToString()).DayOfWeek;
+								newRow[colYear] = DateTime.Parse(oldDr["Day"].ToString()).DayOfYear;
+
+								dtable.Rows.Add(newRow);
+							}
+							else
+							{
+								DataRow newRow = dtable.NewRow();
+								newRow[colDay] = DateTime.Parse(oldDr["Day"].ToString()).Date;
+								newRow[colInterval] = TimeSpan.Parse(oldDr["Interval"].ToString());
+								newRow[colWeek] = DateTime.Parse(oldDr["Day"].ToString()).DayOfWeek;
+								newRow[colYear] = DateTime.Parse(oldDr["Day"].ToString()).DayOfYear;
+
+								dtable.Rows.Add(newRow);
+							}
 						}
 					}
 				}
 			}
-			//Produce new table
 			newTable = dtable;
 		}
+
+		public DataTable newTable;
+
+
+
+
 	}
 }

@@ -23,6 +23,7 @@ namespace elvaren.TwoTime
 			TimeSpan interval = mForm.endTime - mForm.startTime;
 			// The session is stored under its start time, so one that crosses midnight counts
 			// wholly toward the day it started.
+			((XmlDatabase)mForm.db).CheckFileExistence();
 			mForm.db.WriteTable(mForm.startTime,interval);
 			
 			//Enable Report
