@@ -116,12 +116,10 @@ namespace Steema.TeeChart
 				(float)(area.Left + (x - xMin) / (xMax - xMin) * area.Width),
 				(float)(area.Bottom - (y - yMin) / (yMax - yMin) * area.Height));
 			float unit = horizontal ? (float)(area.Height / (yMax - yMin)) : (float)(area.Width / (xMax - xMin));
-			g.SetClip(area);
 			foreach(Series s in Chart.Series)
 			{
 				s.Draw(g, map, unit);
 			}
-			g.ResetClip();
 		}
 
 		/// <summary>
