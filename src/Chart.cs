@@ -183,7 +183,9 @@ namespace elvaren.TwoTime
 			tChart1.Draw(gr);
 			// The file is named by day of year (1-366), for example 32.png for 1 February, so a
 			// later report for the same day replaces it.
-			image.Save(monthDirImages+"\\"+xValue.ToString()+".png",ImageFormat.Png);
+			FileStream fileStream = new FileStream(monthDirImages+"\\"+xValue.ToString()+".png",FileMode.Create);
+			image.Save(fileStream,ImageFormat.Png);
+			fileStream.Close();
 		}
 
 		/// <summary>
@@ -265,7 +267,9 @@ namespace elvaren.TwoTime
 			tChart1.Draw(gr);
 			// Named from the current month, so each report replaces the previous month chart in
 			// the same folder.
-			image.Save(monthDirImages+"\\"+DateTime.Now.ToString("MMMMyyyy")+".png",ImageFormat.Png);
+			FileStream fileStream = new FileStream(monthDirImages+"\\"+DateTime.Now.ToString("MMMMyyyy")+".png",FileMode.Create);
+			image.Save(fileStream,ImageFormat.Png);
+			fileStream.Close();
 
 		}
 	}

@@ -133,7 +133,7 @@ namespace elvaren.TwoTime
 				if( thisDay == Convert.ToInt32(dr["YearDay"].ToString()))
 				{
 					//Chart stuff
-					dayArrayDay.Add(DateTime.Parse(dr["Start"].ToString()));
+					dayArrayDay.Add(DateTime.Parse(dr["Day"].ToString()).Add(TimeSpan.Parse(dr["Start"].ToString())));
 					intervalArrayDay.Add(TimeSpan.Parse(dr["Interval"].ToString()));
 
 					Total += TimeSpan.Parse(dr["Interval"].ToString());
