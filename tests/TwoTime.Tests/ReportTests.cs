@@ -26,6 +26,17 @@ namespace elvaren.TwoTime.Tests
 		}
 
 		/// <summary>
+		/// Two sessions on a Saturday, then a week that a Sunday starts, with two days.
+		/// </summary>
+		private void WriteWeeks(XmlDatabase db)
+		{
+			db.WriteTable(saturday.AddHours(9), TimeSpan.FromHours(1));
+			db.WriteTable(saturday.AddHours(14), TimeSpan.FromMinutes(30));
+			db.WriteTable(sunday.AddHours(10), TimeSpan.FromHours(2));
+			db.WriteTable(tuesday.AddHours(8), TimeSpan.FromMinutes(45));
+		}
+
+		/// <summary>
 		/// The text of each table cell of a page, without its markup.
 		/// </summary>
 		private string[] Cells(string page)
@@ -38,11 +49,7 @@ namespace elvaren.TwoTime.Tests
 		[Fact]
 		public void ReportWritesTheMonthAndDayPagesWithTheirCharts()
 		{
-			XmlDatabase db = Log();
-			db.WriteTable(saturday.AddHours(9), TimeSpan.FromHours(1));
-			db.WriteTable(saturday.AddHours(14), TimeSpan.FromMinutes(30));
-			db.WriteTable(sunday.AddHours(10), TimeSpan.FromHours(2));
-			db.WriteTable(tuesday.AddHours(8), TimeSpan.FromMinutes(45));
+			WriteWeeks(Log());
 			HiddenForm form = new HiddenForm();
 			form.Command_Click(form.dailyMenu, EventArgs.Empty);
 			form.Dispose();
@@ -83,18 +90,18 @@ namespace elvaren.TwoTime.Tests
 		public void MonthTableSumsEachDayWithItsWeekDayAndYearDay()
 		{
 			XmlDatabase db = Log();
-			db.WriteTable(saturday.AddHours(9), TimeSpan.FromHours(1));
-			db.WriteTable(saturday.AddHours(14), TimeSpan.FromMinutes(30));
-			db.WriteTable(sunday.AddHours(10), TimeSpan.FromHours(2));
+			WriteWeeks(db);
 			MonthTable month = new MonthTable(db);
 			month.CreateTable();
-			Assert.Equal(new[] { saturday + " 01:30:00 Saturday " + saturday.DayOfYear, sunday + " 02:00:00 Sunday " + sunday.DayOfYear },
+			Assert.Equal(new[] {
+				saturday + " 01:30:00 Saturday " + saturday.DayOfYear, sunday + " 02:00:00 Sunday " + sunday.DayOfYear,
+				tuesday + " 00:45:00 Tuesday " + tuesday.DayOfYear },
 				month.newTable.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
 
 			// The last session now shares its day with the one before it.
-			db.WriteTable(sunday.AddHours(15), TimeSpan.FromMinutes(15));
+			db.WriteTable(tuesday.AddHours(15), TimeSpan.FromMinutes(15));
 			month.CreateTable();
-			Assert.Equal(new[] { "01:30:00", "02:15:00" }, month.newTable.Rows.Cast<DataRow>().Select(r => r["Interval"]));
+			Assert.Equal(new[] { "01:30:00", "02:00:00", "01:00:00" }, month.newTable.Rows.Cast<DataRow>().Select(r => r["Interval"]));
 		}
 
 		[Fact]
