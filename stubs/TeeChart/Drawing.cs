@@ -3,12 +3,12 @@ using System.Drawing;
 
 namespace Steema.TeeChart.Drawing
 {
-	public enum BevelStyles { None, Lowered, Raised }
+	public enum BevelStyles { None }
 
 	public class Bevel
 	{
-		public BevelStyles Inner = BevelStyles.None;
-		public BevelStyles Outer = BevelStyles.Raised;
+		public BevelStyles Inner;
+		public BevelStyles Outer;
 	}
 
 	public class ChartPen

@@ -7,7 +7,7 @@ using Steema.TeeChart.Drawing;
 
 namespace Steema.TeeChart.Styles
 {
-	public enum MarksStyles { Value, Label }
+	public enum MarksStyles { Label }
 
 	public class ValueList
 	{

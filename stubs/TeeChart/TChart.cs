@@ -8,7 +8,7 @@ using Steema.TeeChart.Styles;
 
 namespace Steema.TeeChart
 {
-	public enum AxisLabelStyle { Auto, Value }
+	public enum AxisLabelStyle { Value }
 
 	/// <summary>
 	/// The series drawn by one TChart; a series adds itself when it is created.
