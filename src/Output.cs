@@ -146,7 +146,7 @@ namespace elvaren.TwoTime
 					toWriteDay.Add("<TD width=33%>" + TimeSpan.Parse(dr["Start"].ToString()).ToString() + "</TH>");
 					
 					//Get stop time and add to collection
-					toWriteDay.Add("<TD width=33%>" + DateTime.Parse(dr["Stop"].ToString()).ToString("HH:mm:ss") + "</TH>");
+					toWriteDay.Add("<TD width=33%>" + DateTime.Today.Add(TimeSpan.Parse(dr["Stop"].ToString())).ToString("HH:mm:ss") + "</TH>");
 
 					//Get day interval and add to collection
 					toWriteDay.Add("<TD width=33%>" + TimeSpan.Parse(dr["Interval"].ToString()).ToString() + "</TH></TR>");

@@ -71,6 +71,17 @@ namespace elvaren.TwoTime.Tests
 		}
 
 		[Fact]
+		public void ReportListsASessionThatRunsPastMidnight()
+		{
+			Log().WriteTable(saturday.AddHours(23.5), TimeSpan.FromHours(1));
+			HiddenForm form = new HiddenForm();
+			form.Command_Click(form.dailyMenu, EventArgs.Empty);
+			form.Dispose();
+
+			Assert.Equal(new[] { "23:30:00", "00:30:00", "01:00:00", "DAILY TOTAL", "", "01:00:00" }, Cells(saturday.DayOfYear + ".htm"));
+		}
+
+		[Fact]
 		public void DayTableSkipsThePlaceholderAndComputesStop()
 		{
 			XmlDatabase db = Log();
