@@ -41,7 +41,7 @@ namespace elvaren.TwoTime
 			//as times spaned
 			TimeSpan ts, ts1, ts2;
 			//remove stupid first row xmldoc puts in!!
-			DataRow r1 = origtable.Rows[0];
+			DataRow r1 = origtable.Rows.Count > 0 ? origtable.Rows[0] : null;
 			// The first stored row is skipped by reference, so a file of three rows yields two
 			// sessions.
 			foreach(DataRow r in origtable.Rows)

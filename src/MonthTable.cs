@@ -29,8 +29,8 @@ namespace elvaren.TwoTime
 			dtable.Columns.Add(colWeek);
 			dtable.Columns.Add(colYear);
 
-			DataRow lastRow = origtable.Rows[origtable.Rows.Count-1];
-			DataRow firstRow = origtable.Rows[0];
+			DataRow lastRow = origtable.Rows.Count > 0 ? origtable.Rows[origtable.Rows.Count-1] : null;
+			DataRow firstRow = origtable.Rows.Count > 0 ? origtable.Rows[0] : null;
 			TimeSpan newInterval = new TimeSpan(0);
 
 			for(int j=0; j < origtable.Rows.Count; j++)

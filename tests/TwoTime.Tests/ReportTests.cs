@@ -116,14 +116,19 @@ namespace elvaren.TwoTime.Tests
 		}
 
 		[Fact]
-		public void ReportOnThePlaceholderAloneIsEmpty()
+		public void ReportOnALogWithoutSessionsIsEmpty()
 		{
 			HiddenForm form = new HiddenForm();
 			form.Command_Click(form.dailyMenu, EventArgs.Empty);
-			form.Dispose();
-
 			Assert.Empty(Cells(DateTime.Now.ToString("MMMMyyyy") + ".htm"));
 			Assert.DoesNotContain("<img", File.ReadAllText(Path.Combine(monthDir, DateTime.Now.ToString("MMMMyyyy") + ".htm")));
+
+			// A log whose rows, the placeholder too, were all removed.
+			File.WriteAllText(form.db.xmlFileName, "<ElvaRen />");
+			File.Delete(Path.Combine(monthDir, DateTime.Now.ToString("MMMMyyyy") + ".htm"));
+			form.Command_Click(form.dailyMenu, EventArgs.Empty);
+			form.Dispose();
+			Assert.Empty(Cells(DateTime.Now.ToString("MMMMyyyy") + ".htm"));
 		}
 
 		[Fact]
