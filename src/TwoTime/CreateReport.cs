@@ -470,8 +470,8 @@ namespace TwoTime
 			interval=twoTime.Columns["Interval"];
 
 			
-			DataRow lastRow=twoTime.Rows[twoTime.Rows.Count-1];
-			DataRow prevRow=twoTime.Rows[0];
+			DataRow lastRow=twoTime.Rows.Count>0 ? twoTime.Rows[twoTime.Rows.Count-1] : null;
+			DataRow prevRow=twoTime.Rows.Count>0 ? twoTime.Rows[0] : null;
 
 			//Goes through all the records
 			foreach(DataRow row in twoTime.Rows)
