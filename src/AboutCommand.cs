@@ -13,6 +13,7 @@ namespace elvaren.TwoTime
 			AboutForm about = new AboutForm();
 			// ShowDialog is modal, so this call returns only once the About window has closed.
 			about.ShowDialog();
+			about.Dispose();
 		}
 
 		//Constructor takes the Form as a parameter.

@@ -186,6 +186,8 @@ namespace elvaren.TwoTime
 			FileStream fileStream = new FileStream(monthDirImages+"\\"+xValue.ToString()+".png",FileMode.Create);
 			image.Save(fileStream,ImageFormat.Png);
 			fileStream.Close();
+			gr.Dispose();
+			image.Dispose();
 		}
 
 		/// <summary>
@@ -270,6 +272,8 @@ namespace elvaren.TwoTime
 			FileStream fileStream = new FileStream(monthDirImages+"\\"+DateTime.Now.ToString("MMMMyyyy")+".png",FileMode.Create);
 			image.Save(fileStream,ImageFormat.Png);
 			fileStream.Close();
+			gr.Dispose();
+			image.Dispose();
 
 		}
 	}

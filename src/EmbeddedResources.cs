@@ -33,8 +33,8 @@ namespace elvaren.TwoTime
 			//Just for storing the data temporarily
 			byte[] buf = new byte[512];
 			// Copies in 512-byte chunks until Read returns 0. count limits each write to the bytes
-			// actually read, so 1300 bytes go out as 512 + 512 + 276. Only the output file is
-			// closed here.
+			// actually read, so 1300 bytes go out as 512 + 512 + 276. Both streams are closed
+			// here.
 			int count = 0;
 
 			//Get a stream from assembly
@@ -54,6 +54,7 @@ namespace elvaren.TwoTime
 				//finally close the stream
 				//Clean up objects
 				file.Close();
+				strm.Close();
 			}
 		}
 
