@@ -29,11 +29,17 @@ namespace elvaren.TwoTime
 			doc.DataSet.ReadXmlSchema("TwoTime.xsd");
 			
 			XmlTextReader rdr = new XmlTextReader(xmlFileName);
-			// With no resolver, external DTDs and entities the file refers to are not fetched.
-			rdr.XmlResolver = null;
-			rdr.MoveToContent();
-			doc.Load(rdr);
-			rdr.Close();
+			try
+			{
+				// With no resolver, external DTDs and entities the file refers to are not fetched.
+				rdr.XmlResolver = null;
+				rdr.MoveToContent();
+				doc.Load(rdr);
+			}
+			finally
+			{
+				rdr.Close();
+			}
 			DataTable timetable =doc.DataSet.Tables["TwoTime"];
 			return timetable;
 		}
@@ -57,10 +63,16 @@ namespace elvaren.TwoTime
 			doc.DataSet.ReadXmlSchema("TwoTime.xsd");
 			
 			XmlTextReader rdr = new XmlTextReader(xmlFileName);
-			rdr.XmlResolver = null;
-			rdr.MoveToContent();
-			doc.Load(rdr);
-			rdr.Close();
+			try
+			{
+				rdr.XmlResolver = null;
+				rdr.MoveToContent();
+				doc.Load(rdr);
+			}
+			finally
+			{
+				rdr.Close();
+			}
 			//Use dataset as access to underlying db
 			DataTable timetable =doc.DataSet.Tables["TwoTime"];
 			//don't need rowstate cause were doing an add
