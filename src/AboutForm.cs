@@ -108,7 +108,7 @@ namespace elvaren.TwoTime
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "About TwoTime...";
-			this.Load += new System.EventHandler(this.Form2_Load);
+			this.Load += new System.EventHandler(this.AboutForm_Load);
 			this.ResumeLayout(false);
 
 		}
@@ -133,7 +133,7 @@ namespace elvaren.TwoTime
 			
 		}
 
-		private void Form2_Load(object sender, System.EventArgs e)
+		private void AboutForm_Load(object sender, System.EventArgs e)
 		{
 		}
 

@@ -100,11 +100,11 @@ namespace elvaren.TwoTime
 			Double total=0;
 			Double average=0;
 			//Day of Year is used to name the image
-			int xValue = ((DateTime)xValues[0]).DayOfYear;
+			int yearDay = ((DateTime)xValues[0]).DayOfYear;
 			//get start of day at midnight
 			DateTime ddt = ((DateTime)xValues[0]).Date;
 			//convert to double to be used in Vertical Axis plot time
-			Double max = ddt.ToOADate();
+			Double midnight = ddt.ToOADate();
 			
 			Steema.TeeChart.Styles.HorizBar hBar1 = 
 				new Steema.TeeChart.Styles.HorizBar(tChart1.Chart);
@@ -128,12 +128,12 @@ namespace elvaren.TwoTime
 			average = total/Convert.ToDouble(xValues.Count);
 			//Create average line
 			//spanning the whole day on the vertical axis
-			hLine1.Add(TimeSpan.FromMinutes(average).TotalMinutes,max,
+			hLine1.Add(TimeSpan.FromMinutes(average).TotalMinutes,midnight,
 				"Average = "+TimeSpan.FromMinutes(average).ToString(),Color.Red);
-			// An OA date counts whole days, and the fraction is the time of day. So max is
-			// midnight, max + 1 is the next midnight, and 06:00 is max + 0.25. The two points
+			// An OA date counts whole days, and the fraction is the time of day. So midnight + 1 is
+			// the next midnight, and 06:00 is midnight + 0.25. The two points
 			// therefore stretch the average line across the whole day.
-			hLine1.Add(TimeSpan.FromMinutes(average).TotalMinutes,max+1,
+			hLine1.Add(TimeSpan.FromMinutes(average).TotalMinutes,midnight+1,
 				"",Color.Red);
 
 			hLine1.Marks.Visible = true;
@@ -173,7 +173,7 @@ namespace elvaren.TwoTime
 			//set axis boundaries so that bars are central and 
 			//also so line is not plotted at extreme ends of ay
 			
-			tChart1.Axes.Left.SetMinMax(max,max+1);
+			tChart1.Axes.Left.SetMinMax(midnight,midnight+1);
 			
 
 			// The chart is never shown on screen; it is drawn off-screen into a bitmap the size of
@@ -183,7 +183,7 @@ namespace elvaren.TwoTime
 			tChart1.Draw(gr);
 			// The file is named by day of year (1-366), for example 32.png for 1 February, so a
 			// later report for the same day replaces it.
-			FileStream fileStream = new FileStream(monthDirImages+"\\"+xValue.ToString()+".png",FileMode.Create);
+			FileStream fileStream = new FileStream(monthDirImages+"\\"+yearDay.ToString()+".png",FileMode.Create);
 			image.Save(fileStream,ImageFormat.Png);
 			fileStream.Close();
 			gr.Dispose();
