@@ -30,7 +30,7 @@ namespace elvaren.TwoTime
 			//
 			InitializeComponent();
 			//create link
-			linkLabel1.Links.Add(0,linkLabel1.Text.Length,(object)"www.elvaren.example");
+			linkLabel1.Links.Add(0,linkLabel1.Text.Length,"www.elvaren.example");
 		}
 
 		/// <summary>

@@ -86,8 +86,7 @@ namespace elvaren.TwoTime
 
 			Height /= 2;
 			Width /= 2;
-			Size sSize = new Size(Width,Height);
-			return sSize;
+			return new Size(Width,Height);
 		}
 
 		/// <summary>
@@ -125,7 +124,7 @@ namespace elvaren.TwoTime
 				total+=((TimeSpan)yValues[i]).TotalMinutes;
 			}
 			// Mean minutes per session; for example, sessions of 30 and 90 minutes give 60.
-			average = total/Convert.ToDouble(xValues.Count);
+			average = total/xValues.Count;
 			//Create average line
 			//spanning the whole day on the vertical axis
 			hLine1.Add(TimeSpan.FromMinutes(average).TotalMinutes,midnight,
@@ -219,7 +218,7 @@ namespace elvaren.TwoTime
 			}
 			// The mean is taken over the days that have entries, not over calendar days. For
 			// example, 2h and 4h on two days give 3h.
-			average = total/Convert.ToDouble(xValues.Count);
+			average = total/xValues.Count;
 			//Create average line
 			//average days cause output to represent time as an integer
 

@@ -40,8 +40,7 @@ namespace elvaren.TwoTime
 			{
 				rdr.Close();
 			}
-			DataTable timetable =doc.DataSet.Tables["TwoTime"];
-			return timetable;
+			return doc.DataSet.Tables["TwoTime"];
 		}
 		public virtual void OpenConnection(string FileName)
 		{

@@ -68,8 +68,7 @@ namespace elvaren.TwoTime
 		{
 			// Returns null when no resource has exactly this name, which is the default namespace,
 			// then the folder, then the file name. The caller owns the returned stream.
-			Stream strm = assembly.GetManifestResourceStream(name);
-			return strm;	
+			return assembly.GetManifestResourceStream(name);
 		}
 	}
 }

@@ -34,7 +34,6 @@ namespace TwoTime
 		{
 			DateTime today=DateTime.Today;
 			string monthName="";
-			string buffer="";
 
 			switch(today.Month)
 			{
@@ -75,9 +74,8 @@ namespace TwoTime
 					monthName="December";
 					break;
 			}
-			buffer=monthName;
 
-			return buffer;
+			return monthName;
 		}
 
 		/// <summary>
@@ -237,8 +235,7 @@ namespace TwoTime
 		private void WriteTeeChartObject(ref ArrayList ToWrite, string clsid)
 		{
 			clsid=clsid.Remove(0,1);
-			int i=clsid.Length;
-			clsid=clsid.Remove(i-1,1);
+			clsid=clsid.Remove(clsid.Length-1,1);
 
 			ToWrite.Add(@"<BR>");
 			ToWrite.Add(@"<object");
