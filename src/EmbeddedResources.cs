@@ -45,7 +45,7 @@ namespace elvaren.TwoTime
 			try
 			{
 				//read in from stream buf 512 at a time
-				while ((count = strm.Read(buf, 0, 512)) > 0)
+				while ((count = strm.Read(buf, 0, buf.Length)) > 0)
 					//drain-pipe buf 0 to size to out file
 					file.Write(buf, 0, count);
 			}

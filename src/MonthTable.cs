@@ -31,7 +31,7 @@ namespace elvaren.TwoTime
 
 			DataRow lastRow = origtable.Rows.Count > 0 ? origtable.Rows[origtable.Rows.Count-1] : null;
 			DataRow firstRow = origtable.Rows.Count > 0 ? origtable.Rows[0] : null;
-			TimeSpan newInterval = new TimeSpan(0);
+			TimeSpan newInterval = TimeSpan.Zero;
 
 			for(int j=0; j < origtable.Rows.Count; j++)
 			{
@@ -59,7 +59,7 @@ namespace elvaren.TwoTime
 
 							dtable.Rows.Add(newRow);
 
-							newInterval = new TimeSpan(0);
+							newInterval = TimeSpan.Zero;
 						}
 					}
 					else

@@ -126,7 +126,7 @@ namespace elvaren.TwoTime
 		private void WriteTableDay()
 		{
 			int thisDay = Convert.ToInt32(day);
-			TimeSpan Total = new TimeSpan(0);
+			TimeSpan Total = TimeSpan.Zero;
 
 			foreach(DataRow dr in dayTable.Rows)
 			{
@@ -164,8 +164,8 @@ namespace elvaren.TwoTime
 			{
 				DataRow lastRow = monthTable.Rows[monthTable.Rows.Count-1];
 
-				TimeSpan Total = new TimeSpan(0);
-				TimeSpan MonthTotal = new TimeSpan(0);
+				TimeSpan Total = TimeSpan.Zero;
+				TimeSpan MonthTotal = TimeSpan.Zero;
 
 				for(int i = 0; i < monthTable.Rows.Count; i++)
 				{
@@ -195,7 +195,7 @@ namespace elvaren.TwoTime
 						if(!IsDayOfSameWeek(account , nextrow))
 						{
 							WriteTotalMonth(toWriteMonth , Total.ToString() , "WEEKLY TOTAL");
-							Total = new TimeSpan(0);
+							Total = TimeSpan.Zero;
 						}
 					}
 
@@ -220,7 +220,7 @@ namespace elvaren.TwoTime
 						{
 							Total = TimeSpan.Parse(account["Interval"].ToString());
 							WriteTotalMonth(toWriteMonth , Total.ToString() , "WEEKLY TOTAL");
-							Total = new TimeSpan(0);
+							Total = TimeSpan.Zero;
 						}
 						else
 						{ 

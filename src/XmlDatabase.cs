@@ -41,7 +41,7 @@ namespace elvaren.TwoTime
 				
 				DataRow dr = dt.NewRow();
 				dr[col1] = DateTime.Now;
-				dr[col2] = TimeSpan.FromTicks(0);
+				dr[col2] = TimeSpan.Zero;
 				dt.Rows.Add(dr);
 				
 				ds.Tables.Add(dt);
